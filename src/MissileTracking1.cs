@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class MissileTracking1 : MonoBehaviour
+{
+    private Transform target;
+    private Rigidbody2D rb;
+    [SerializeField] private float bulletSpeed = 500f;
+    [SerializeField] private float rotateSpeed = 500f;
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+        // The target is looked up once. An object tagged Player1 must exist when the missile
+        // starts.
+        target = GameObject.FindGameObjectWithTag("Player1").transform;
+    }
+
+    private void FixedUpdate()
+    {
+        Vector2 direction = (Vector2)target.position - rb.position;
+        direction.Normalize();
+
+        // The z of the cross product is the sine of the heading-to-target angle, and its sign
+        // picks the turn direction.
+        float rotateAmout = Vector3.Cross(direction, transform.up).z;
+
+        rb.angularVelocity = -rotateAmout * rotateSpeed;
+
+        // Velocity is reset every physics step, so the launch force only sets the first frame.
+        rb.velocity = transform.up * bulletSpeed;
+    }
+}
