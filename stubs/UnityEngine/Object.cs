@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        private List<Component> components = new List<Component>();
+        internal List<Component> components = new List<Component>();
         internal bool activeSelf = true;
 
         public string tag { get; set; } = "Untagged";
@@ -87,8 +87,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-
-        internal IEnumerable<Component> Components => components.ToList();
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
