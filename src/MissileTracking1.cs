@@ -10,13 +10,22 @@ public class MissileTracking1 : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody2D>();
-        // The target is looked up once. An object tagged Player1 must exist when the missile
-        // starts.
+        // The target is looked up here, and again in FixedUpdate once it is destroyed. An object
+        // tagged Player1 must exist when the missile starts.
         target = GameObject.FindGameObjectWithTag("Player1").transform;
     }
 
     private void FixedUpdate()
     {
+        // The spawner brings a destroyed ship back a frame later; until then the missile flies on.
+        if (target == null)
+        {
+            target = GameObject.FindGameObjectWithTag("Player1")?.transform;
+            if (target == null)
+            {
+                return;
+            }
+        }
         Vector2 direction = (Vector2)target.position - rb.position;
         direction.Normalize();
 

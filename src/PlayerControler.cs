@@ -28,10 +28,10 @@ public class PlayerControler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The step is scaled by the frame's deltaTime but applied in FixedUpdate, which may run
-        // zero or several times per frame.
-        dirX = Input.GetAxis("Horizontal") * moveSpeed * Time.deltaTime;
-        dirY = Input.GetAxis("Vertical") * moveSpeed * Time.deltaTime;
+        // A speed per second; FixedUpdate scales it by its own step, so the frame rate does not
+        // change it.
+        dirX = Input.GetAxis("Horizontal") * moveSpeed;
+        dirY = Input.GetAxis("Vertical") * moveSpeed;
 
         if (Input.GetButtonDown("Fire1") && hasmissile == false)
         {
@@ -50,7 +50,7 @@ public class PlayerControler : MonoBehaviour
 
     private void FixedUpdate()
     {
-        transform.position = new Vector2(transform.position.x + dirX, transform.position.y + dirY);
+        transform.position = new Vector2(transform.position.x + dirX * Time.deltaTime, transform.position.y + dirY * Time.deltaTime);
     }
 
     private void LateUpdate()
@@ -66,9 +66,10 @@ public class PlayerControler : MonoBehaviour
         // Viewport y outside 0..1 means the ship has left the top or bottom of the camera view.
         if (cameraView.y > 1 || cameraView.y < 0)
         {
-            // This mirrors y about world zero. It lands on the opposite edge only when the view is
-            // centred on y = 0.
-            newPos.y = -newPos.y;
+            // The ship comes in at the opposite edge, as far inside the view as it went past this
+            // one, so it is not sent back on the next frame.
+            cameraView.y = Mathf.Repeat(cameraView.y, 1);
+            newPos.y = Camera.main.ViewportToWorldPoint(cameraView).y;
         }
 
         transform.position = newPos;

@@ -27,10 +27,10 @@ public class PlayerController2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The step is scaled by the frame's deltaTime but applied in FixedUpdate, which may run
-        // zero or several times per frame.
-        dirX = Input.GetAxis("Horizontal2") * moveSpeed * Time.deltaTime;
-        dirY = Input.GetAxis("Vertical2") * moveSpeed * Time.deltaTime;
+        // A speed per second; FixedUpdate scales it by its own step, so the frame rate does not
+        // change it.
+        dirX = Input.GetAxis("Horizontal2") * moveSpeed;
+        dirY = Input.GetAxis("Vertical2") * moveSpeed;
 
         if (Input.GetButtonDown("Fire2") && hasMissile == false)
         {
@@ -49,7 +49,7 @@ public class PlayerController2 : MonoBehaviour
 
     private void FixedUpdate()
     {
-        transform.position = new Vector2(transform.position.x + dirX, transform.position.y + dirY);
+        transform.position = new Vector2(transform.position.x + dirX * Time.deltaTime, transform.position.y + dirY * Time.deltaTime);
     }
 
     private void LateUpdate()
@@ -65,9 +65,10 @@ public class PlayerController2 : MonoBehaviour
         // Viewport y outside 0..1 means the ship has left the top or bottom of the camera view.
         if (cameraView.y > 1 || cameraView.y < 0)
         {
-            // This mirrors y about world zero. It lands on the opposite edge only when the view is
-            // centred on y = 0.
-            newPos.y = -newPos.y;
+            // The ship comes in at the opposite edge, as far inside the view as it went past this
+            // one, so it is not sent back on the next frame.
+            cameraView.y = Mathf.Repeat(cameraView.y, 1);
+            newPos.y = Camera.main.ViewportToWorldPoint(cameraView).y;
         }
 
         transform.position = newPos;

@@ -54,6 +54,13 @@ public class GameTests
     {
         Play(55, "w");
         Assert.InRange(Ship(1).position.y, -5.1f, -4.5f);
+
+        // Ships that stop just past the top come in at the bottom and stay in view.
+        GameScene.Build();
+        Play(51, "w", "up");
+        Play(2);
+        Assert.InRange(Ship(1).position.y, -5f, -4.5f);
+        Assert.InRange(Ship(2).position.y, -5f, -4.5f);
     }
 
     [Fact]
@@ -103,6 +110,29 @@ public class GameTests
         Assert.Equal(-90, GameObject.Find("Missile1(Clone)").transform.eulerAngles.z);
         Play(1);
         Assert.InRange(GameObject.Find("Missile1(Clone)").transform.eulerAngles.z, -100, -91);
+        AssertSteersAtTheRespawnedShip(2, "up", "Missile1(Clone)");
+
+        GameScene.Build();
+        ScoreScript2.scoreValue = 11;
+        Play(40, "left", "up");
+        Play(15, "left");
+        Play(1, "return");
+        AssertSteersAtTheRespawnedShip(1, "w", "Missile2(Clone)");
+    }
+
+    // The target ship is destroyed away from its spawner and comes back there while the missile
+    // flies: the missile steers at the new ship.
+    private static void AssertSteersAtTheRespawnedShip(int player, string key, string missileName)
+    {
+        Play(40, key);
+        Object.Destroy(Ship(player).gameObject);
+        Play(2);
+        var missile = GameObject.Find(missileName).transform;
+        var toShip = (Vector2)(Ship(player).position - missile.position);
+        toShip.Normalize();
+        var turn = -Vector3.Cross(toShip, missile.up).z * 500;
+        Play(1);
+        Assert.Equal(turn, missile.GetComponent<Rigidbody2D>().angularVelocity, 1);
     }
 
     [Fact]

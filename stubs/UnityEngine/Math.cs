@@ -1,5 +1,5 @@
-// A plain stand-in for the Unity engine, not Unity's code: the vector and rotation values that the
-// scripts use. A rotation is only the z angle in degrees, as in a top-down 2D game.
+// A plain stand-in for the Unity engine, not Unity's code: the vector, rotation and math values
+// that the scripts use. A rotation is only the z angle in degrees, as in a top-down 2D game.
 using System;
 
 namespace UnityEngine
@@ -53,6 +53,12 @@ namespace UnityEngine
 
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+    }
+
+    public static class Mathf
+    {
+        // t wrapped into 0..length.
+        public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
     }
 
     public struct Quaternion
