@@ -4,24 +4,24 @@ public class PowerupSpawn : MonoBehaviour
 {
     public GameObject player1;
 
-    private GameObject player1Clone;
+    private GameObject powerupClone;
 
-    private int i;
+    private int spawnCount;
 
     void Update()
     {
-        // Both checks share i, so only one powerup spawns per scene, for whichever player passes
-        // 10 first.
-        if (ScoreScript1.scoreValue > 10 && i < 1)
+        // Both checks share spawnCount, so only one powerup spawns per scene, for whichever player
+        // passes 10 first.
+        if (ScoreScript1.scoreValue > 10 && spawnCount < 1)
         {
-            player1Clone = Instantiate(player1, transform.position, Quaternion.identity);
-            i++;
+            powerupClone = Instantiate(player1, transform.position, Quaternion.identity);
+            spawnCount++;
         }
 
-        if (ScoreScript2.scoreValue > 10 && i < 1)
+        if (ScoreScript2.scoreValue > 10 && spawnCount < 1)
         {
-            player1Clone = Instantiate(player1, transform.position, Quaternion.identity);
-            i++;
+            powerupClone = Instantiate(player1, transform.position, Quaternion.identity);
+            spawnCount++;
         }
     }
 }
