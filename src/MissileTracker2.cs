@@ -31,9 +31,9 @@ public class MissileTracker2 : MonoBehaviour
 
         // The z of the cross product is the sine of the heading-to-target angle, and its sign
         // picks the turn direction.
-        float rotateAmout = Vector3.Cross(direction, transform.up).z;
+        float rotateAmount = Vector3.Cross(direction, transform.up).z;
 
-        rb.angularVelocity = -rotateAmout * rotateSpeed;
+        rb.angularVelocity = -rotateAmount * rotateSpeed;
 
         // Velocity is reset every physics step, so the launch force only sets the first frame.
         rb.velocity = transform.up * bulletSpeed;

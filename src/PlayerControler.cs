@@ -8,8 +8,8 @@ public class PlayerControler : MonoBehaviour
     [SerializeField] private float moveSpeed = 5f;
     [SerializeField] private float bulletSpeed = 500f;
     [SerializeField] private float rotateSpeed = 500f;
-    private bool faceingRight = true;
-    private bool hasmissile = false;
+    private bool facingRight = true;
+    private bool hasMissile = false;
     private Vector3 localScale;
     public static bool hasflag2;
     public Transform barrel;
@@ -33,14 +33,14 @@ public class PlayerControler : MonoBehaviour
         dirX = Input.GetAxis("Horizontal") * moveSpeed;
         dirY = Input.GetAxis("Vertical") * moveSpeed;
 
-        if (Input.GetButtonDown("Fire1") && hasmissile == false)
+        if (Input.GetButtonDown("Fire1") && hasMissile == false)
         {
             Fire();
         }
 
-        // hasmissile is unchanged by Fire, so one press fires exactly one shot, either a shot or a
+        // hasMissile is unchanged by Fire, so one press fires exactly one shot, either a shot or a
         // missile.
-        if (Input.GetButtonDown("Fire1") && hasmissile == true)
+        if (Input.GetButtonDown("Fire1") && hasMissile == true)
         { 
             FireMissile();
         }
@@ -85,14 +85,14 @@ public class PlayerControler : MonoBehaviour
     {
         if (dirX > 0)
         {
-            faceingRight = true;
+            facingRight = true;
         }
         else if (dirX < 0)
         {
-            faceingRight = false;
+            facingRight = false;
         }
 
-        if (((faceingRight) && (localScale.x < 0)) || ((!faceingRight) && (localScale.x > 0)))
+        if (((facingRight) && (localScale.x < 0)) || ((!facingRight) && (localScale.x > 0)))
         {
             localScale.x *= -1;
         }
@@ -144,7 +144,7 @@ public class PlayerControler : MonoBehaviour
         {
             Destroy(other.gameObject);
             // The missile stays for this ship's life. A respawned clone starts without it.
-            hasmissile = true;
+            hasMissile = true;
         }
 
     }

@@ -8,7 +8,7 @@ public class PlayerController2 : MonoBehaviour
     [SerializeField] private float moveSpeed = 5f;
     [SerializeField] private float bulletSpeed = 500f;
     [SerializeField] private float rotateSpeed = 500f;
-    private bool faceingRight = true;
+    private bool facingRight = true;
     private bool hasMissile = false;
     private Vector3 localScale;
     public static bool hasflag1;
@@ -84,14 +84,14 @@ public class PlayerController2 : MonoBehaviour
     {
         if (dirX > 0)
         {
-            faceingRight = true;
+            facingRight = true;
         }
         else if (dirX < 0)
         {
-            faceingRight = false;
+            facingRight = false;
         }
 
-        if (((faceingRight) && (localScale.x < 0)) || ((!faceingRight) && (localScale.x > 0)))
+        if (((facingRight) && (localScale.x < 0)) || ((!facingRight) && (localScale.x > 0)))
         {
             localScale.x *= -1;
         }
