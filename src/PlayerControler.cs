@@ -61,7 +61,6 @@ public class PlayerControler : MonoBehaviour
     {
         var cameraView = Camera.main.WorldToViewportPoint(this.transform.position);
         var newPos = transform.position;
-        var isVisible = false;
 
         // Viewport y outside 0..1 means the ship has left the top or bottom of the camera view.
         if (cameraView.y > 1 || cameraView.y < 0)
@@ -76,7 +75,6 @@ public class PlayerControler : MonoBehaviour
 
         if (m_renderer.isVisible)
         {
-            isVisible = false;
             return;
         }
     }
@@ -118,14 +116,14 @@ public class PlayerControler : MonoBehaviour
     }
     void Fire()
     {
-        Rigidbody2D bullet = Instantiate(lazer, barrel.position, barrel.rotation) as Rigidbody2D;
+        Rigidbody2D bullet = Instantiate(lazer, barrel.position, barrel.rotation);
         // The shot gets a single impulse along the barrel direction, so its speed scales with
         // bulletSpeed.
         bullet.AddForce(barrel.up * bulletSpeed);
     }
     void FireMissile()
     {
-        Rigidbody2D bullet = Instantiate(Missile, barrel.position, barrel.rotation) as Rigidbody2D;
+        Rigidbody2D bullet = Instantiate(Missile, barrel.position, barrel.rotation);
         bullet.AddForce(barrel.up * bulletSpeed);
     }
     void OnTriggerEnter2D(Collider2D other)

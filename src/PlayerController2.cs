@@ -60,7 +60,6 @@ public class PlayerController2 : MonoBehaviour
     {
         var cameraView = Camera.main.WorldToViewportPoint(this.transform.position);
         var newPos = transform.position;
-        var isVisible = false;
 
         // Viewport y outside 0..1 means the ship has left the top or bottom of the camera view.
         if (cameraView.y > 1 || cameraView.y < 0)
@@ -75,7 +74,6 @@ public class PlayerController2 : MonoBehaviour
 
         if (m_renderer.isVisible)
         {
-            isVisible = false;
             return;
         }
     }
@@ -117,14 +115,14 @@ public class PlayerController2 : MonoBehaviour
     }
     void Fire()
     {
-        Rigidbody2D bullet = Instantiate(lazer, barrel.position, barrel.rotation) as Rigidbody2D;
+        Rigidbody2D bullet = Instantiate(lazer, barrel.position, barrel.rotation);
         // The shot gets a single impulse along the barrel direction, so its speed scales with
         // bulletSpeed.
         bullet.AddForce(barrel.up * bulletSpeed);
     }
     void FireMissile()
     {
-        Rigidbody2D bullet = Instantiate(Missile2, barrel.position, barrel.rotation) as Rigidbody2D;
+        Rigidbody2D bullet = Instantiate(Missile2, barrel.position, barrel.rotation);
         bullet.AddForce(barrel.up * bulletSpeed);
     }
 
